@@ -196,16 +196,16 @@ public class GameManager : MonoBehaviour {
 		if(_status!=GameStatus.fail){
 			_status = GameStatus.completed;
 			// Unlocks only when this is the furthest level in the theme, so replaying an older
-			// level never lowers progress.
-			if(StaticVariables.ThemeName == "Theme1" && StaticVariables._unlockedLevels1 <= StaticVariables._levelNumber){
+			// level never lowers progress, and never past level 15, the last of the 15 level locks.
+			if(StaticVariables.ThemeName == "Theme1" && StaticVariables._unlockedLevels1 <= StaticVariables._levelNumber && StaticVariables._levelNumber < 15){
 				PlayerPrefs.SetInt("UnlockedLevels1",StaticVariables._levelNumber+1);	
 				StaticVariables._unlockedLevels1 = StaticVariables._levelNumber+1;
 			}
-			if(StaticVariables.ThemeName == "Theme2" && StaticVariables._unlockedLevels2 <= StaticVariables._levelNumber){
+			if(StaticVariables.ThemeName == "Theme2" && StaticVariables._unlockedLevels2 <= StaticVariables._levelNumber && StaticVariables._levelNumber < 15){
 				PlayerPrefs.SetInt("UnlockedLevels2",StaticVariables._levelNumber+1);	
 				StaticVariables._unlockedLevels2 = StaticVariables._levelNumber+1;
 			}
-			if(StaticVariables.ThemeName == "Theme3" && StaticVariables._unlockedLevels3 <= StaticVariables._levelNumber){
+			if(StaticVariables.ThemeName == "Theme3" && StaticVariables._unlockedLevels3 <= StaticVariables._levelNumber && StaticVariables._levelNumber < 15){
 				PlayerPrefs.SetInt("UnlockedLevels3",StaticVariables._levelNumber+1);	
 				StaticVariables._unlockedLevels3 = StaticVariables._levelNumber+1;
 			}
@@ -219,6 +219,9 @@ public class GameManager : MonoBehaviour {
 		TotalPlayArea();
 		StartCoroutine(SetScore());
 		_levelWin.CallAllAnims();
+		// The rate pop-up opens unless LATER was pressed in this run or RATE ever was.
+		if(!cannotShowRatePopUp && StaticVariables.ratePopUpAlreadyShown != "true")
+			_ratePopUp.CallAllAnims();
 		SoundManager._soundManager.OnLevelWin();
 
         Invoke("levelCompAdd", 1.5f);

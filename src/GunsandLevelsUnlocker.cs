@@ -76,8 +76,7 @@ public class GunsandLevelsUnlocker : MonoBehaviour {
     }
 
     /// <summary>
-    /// Saved format is one 0 or 1 per gun joined with "_"; a missing key gives an empty string and
-    /// int.Parse then throws.
+    /// Saved format is one 0 or 1 per gun joined with "_".
     /// </summary>
     public void GetGuns(){
         FetchFromPrefs();
@@ -91,14 +90,14 @@ public class GunsandLevelsUnlocker : MonoBehaviour {
 	
     void FetchFromPrefs()
     {
-		// A missing PlayerPrefs key reads as 0, so a fresh install starts with no score and no
-		// unlocked levels.
+		// A fresh install starts with no score, gun 0 owned and level 1 of each theme open.
 		StaticVariables._scoreVal = PlayerPrefs.GetInt("ScoreVal");
-		StaticVariables._unlockedGuns = PlayerPrefs.GetString("UnlockedGuns");
-		StaticVariables._unlockedLevels1 = PlayerPrefs.GetInt("UnlockedLevels1");
-		StaticVariables._unlockedLevels2 = PlayerPrefs.GetInt("UnlockedLevels2");
-		StaticVariables._unlockedLevels3 = PlayerPrefs.GetInt("UnlockedLevels3");
+		StaticVariables._unlockedGuns = PlayerPrefs.GetString("UnlockedGuns", "1_0_0_0_0_0_0_0_0_0");
+		StaticVariables._unlockedLevels1 = PlayerPrefs.GetInt("UnlockedLevels1", 1);
+		StaticVariables._unlockedLevels2 = PlayerPrefs.GetInt("UnlockedLevels2", 1);
+		StaticVariables._unlockedLevels3 = PlayerPrefs.GetInt("UnlockedLevels3", 1);
 		StaticVariables._selectedGunNumber = PlayerPrefs.GetInt("SelectedGunNumber");
+		StaticVariables.ratePopUpAlreadyShown = PlayerPrefs.GetString("RatePopShown");
 	}
 	
 	public void SetGuns(){

@@ -1,6 +1,33 @@
 using UnityEngine;
 
 /// <summary>
+/// Game state shared between the scenes; the progress in it is saved in PlayerPrefs.
+/// </summary>
+public class StaticVariables {
+	public static eGamePage mGamePage;
+	public static string ThemeName;
+	public static int _levelNumber;
+	public static int _unlockedLevels1;
+	public static int _unlockedLevels2;
+	public static int _unlockedLevels3;
+	public static string _unlockedGuns;
+	public static int _selectedGunNumber;
+	public static int _scoreVal;
+	public static string ratePopUpAlreadyShown;
+	
+	public static bool soundOff;
+	public static bool tilting;
+	public static bool forMobile;
+	public static bool helpPopupShown;
+	
+	public static int _camNumber;
+	public static string _wind;
+	public static string _dis;
+	public static bool dayMode;
+	public static bool killWithOneBullet;
+}
+
+/// <summary>
 /// Serialized animation and wearable flags set per character in the Inspector.
 /// </summary>
 [System.Serializable]
