@@ -67,7 +67,7 @@ public class GameManager : MonoBehaviour {
 
     void OnDisable()
     {
-        if (_manager != null)
+        if (_manager == this)
         {
             // Cleared on disable so scripts in the next scene never reach a destroyed manager.
             _manager = null;

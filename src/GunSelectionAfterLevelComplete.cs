@@ -30,7 +30,7 @@ public class GunSelectionAfterLevelComplete : MonoBehaviour {
 
     void OnDisable()
     {
-        if (_gunSelectAfterLEvelUp != null)
+        if (_gunSelectAfterLEvelUp == this)
         {
             _gunSelectAfterLEvelUp = null;
         }
@@ -160,17 +160,13 @@ public class GunSelectionAfterLevelComplete : MonoBehaviour {
     }
 
     /// <summary>
-    /// Toggles the mission page, so two calls in a row hide it again.
+    /// Shows the mission page; one already shown stays shown.
     /// </summary>
     void After()
     {
         if (!_missionPageParent.activeInHierarchy)
         {
             _missionPageParent.SetActive(true);
-        }
-        else
-        {
-            _missionPageParent.SetActive(false);
         }
     }
 }

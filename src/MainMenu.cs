@@ -39,7 +39,7 @@ public class MainMenu : MonoBehaviour {
 	
 	void OnDisable()
 	{
-		if (_menu != null)
+		if (_menu == this)
 		{
 			_menu = null;
 		}

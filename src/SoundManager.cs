@@ -21,7 +21,7 @@ public class SoundManager : MonoBehaviour {
 	}
 	
 	void OnDisable(){
-		if(_soundManager != null){
+		if(_soundManager == this){
 			_soundManager = null;
 		}
 	}

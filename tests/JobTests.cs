@@ -254,7 +254,11 @@ public class JobTests
 		Assert.Equal(eGamePage.Game_LevelSelect, StaticVariables.mGamePage);
 		Game.Do("click GUN SHOP", "wait 2");
 		Assert.Equal(eGamePage.Game_GunSelect, StaticVariables.mGamePage);
-		Game.Do("click EQUIP0", "wait 2", "click 2", "wait 4");
+		Game.Do("click EQUIP0", "wait 2");
+		GunSelectionAfterLevelComplete._gunSelectAfterLEvelUp.OnThemeSelection(1);
+		Game.Do("wait 1");
+		Assert.True(Game.Shows("2"));
+		Game.Do("click 2", "wait 4");
 		Assert.Equal("Theme1", Application.loadedLevelName);
 		Assert.Equal(2, StaticVariables._levelNumber);
 	}
