@@ -15,8 +15,8 @@ public class GunSelectionAfterLevelComplete : MonoBehaviour {
 
     public GUIText _scoreVal;
 
-    private static int levelLoadedNumber;
-    private static int levelLoadedNumber1;
+    private static int gunsPopUpLoaded;
+    private static int levelsPopUpLoaded;
 
     void OnEnable()
     {
@@ -82,13 +82,13 @@ public class GunSelectionAfterLevelComplete : MonoBehaviour {
         }
         else
         {
-            if (levelLoadedNumber < 2)
+            if (gunsPopUpLoaded < 2)
             {
-                levelLoadedNumber++;
+                gunsPopUpLoaded++;
             }
             else
             {
-                levelLoadedNumber = 0;
+                gunsPopUpLoaded = 0;
             }
         }
     }
@@ -102,13 +102,13 @@ public class GunSelectionAfterLevelComplete : MonoBehaviour {
         }
         else
         {
-            if (levelLoadedNumber1 < 2)
+            if (levelsPopUpLoaded < 2)
             {
-                levelLoadedNumber1++;
+                levelsPopUpLoaded++;
             }
             else
             {
-                levelLoadedNumber1 = 0;
+                levelsPopUpLoaded = 0;
             }
         }
     }

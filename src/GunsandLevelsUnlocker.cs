@@ -81,9 +81,9 @@ public class GunsandLevelsUnlocker : MonoBehaviour {
     public void GetGuns(){
         FetchFromPrefs();
 		if(StaticVariables._unlockedGuns!=null){
-			string[] _rams = StaticVariables._unlockedGuns.Split('_');
-			for(int i = 0; i < _rams.Length; i ++){
-				_unlockGuns[i] = int.Parse(_rams[i]);
+			string[] _parts = StaticVariables._unlockedGuns.Split('_');
+			for(int i = 0; i < _parts.Length; i ++){
+				_unlockGuns[i] = int.Parse(_parts[i]);
 			}
 		}	
 	}
@@ -101,16 +101,16 @@ public class GunsandLevelsUnlocker : MonoBehaviour {
 	}
 	
 	public void SetGuns(){
-		string _s = string.Empty;
+		string _guns = string.Empty;
 		// Rebuilds the "_"-joined string, for example {1,0,1} gives "1_0_1".
 		for(int i = 0; i < _unlockGuns.Length; i ++){
 			if(i!=_unlockGuns.Length-1)
-				_s = _s+_unlockGuns[i].ToString()+"_";
+				_guns = _guns+_unlockGuns[i].ToString()+"_";
 			else
-				_s = _s+_unlockGuns[i].ToString();
+				_guns = _guns+_unlockGuns[i].ToString();
 		}
 		
-		StaticVariables._unlockedGuns = _s;
+		StaticVariables._unlockedGuns = _guns;
 		for(int i = 0; i < _unlockGuns.Length; i ++){
 			if(_unlockGuns[i]==0){
 				_avialable[i].GetComponent<GUITexture>().enabled = false;

@@ -58,14 +58,14 @@ public class LevelTextandtarget : MonoBehaviour {
 			GameManager._manager._description.fontSize = _fontSize;
 		}
 		// Each "-" in the description starts a new line, so "A-B" becomes "A\nB\n".
-		string[] _rams = new string[] { _levelDescriptionText };
+		string[] _lines = new string[] { _levelDescriptionText };
 		if(_levelDescriptionText.Contains("-")){
-			_rams = _levelDescriptionText.Split('-');
+			_lines = _levelDescriptionText.Split('-');
 		}
-		string _ss = string.Empty;
-		for(int i = 0; i < _rams.Length; i ++){
-			 _ss = _ss + _rams[i] + "\n";
+		string _text = string.Empty;
+		for(int i = 0; i < _lines.Length; i ++){
+			 _text = _text + _lines[i] + "\n";
 		}
-		GameManager._manager._description.text = _ss;
+		GameManager._manager._description.text = _text;
 	}
 }
