@@ -328,9 +328,6 @@ public class CharacterController : MonoBehaviour {
 				// is facing.
 				if(dist < 15)
 				{
-					Vector3 moveDir = this.transform.position - tempCharacterController.transform.position;
-					float dirDot = Vector3.Dot(moveDir, this.transform.forward);
-				
 					tempCharacterController.ScareAndRun();
 				
 				}

@@ -33,7 +33,7 @@ public class ClickEventManager : MonoBehaviour
         // name is not numeric.
         if (clickedGUI.Length <= 2)
         {
-            int levelnumber = int.Parse(clickedGUI.ToString());
+            int levelnumber = int.Parse(clickedGUI);
             // Only the upper bound is checked. MainMenu takes precedence over the post-level gun
             // screen, and numbers above 25 are dropped.
             if (levelnumber <= 25)

@@ -124,10 +124,10 @@ public class GameManager : MonoBehaviour {
 		if(on){
 			_pauseScreen.SetActive(false);
 			if(StaticVariables._wind!=null){
-				_wind.text = StaticVariables._wind.ToString();
+				_wind.text = StaticVariables._wind;
 			}
 			if(StaticVariables._dis!=null){
-				_dis.text = StaticVariables._dis.ToString();	
+				_dis.text = StaticVariables._dis;	
 			}
 		}
 		else{
@@ -296,8 +296,8 @@ public class GameManager : MonoBehaviour {
 		if(StaticVariables._wind==string.Empty && StaticVariables._dis==string.Empty)		
 			_scope.texture = _primaryScope;
 		else if(StaticVariables._wind!=null && StaticVariables._dis!=null){
-			_wind.text = StaticVariables._wind.ToString();
-			_dis.text = StaticVariables._dis.ToString();
+			_wind.text = StaticVariables._wind;
+			_dis.text = StaticVariables._dis;
 			_scope.texture = _secondaryScope;
 		}
 	}

@@ -11,12 +11,8 @@ public class UnityAdsExample : MonoBehaviour {
 	[SerializeField]
 	string iosGameId =  "YOUR_IOS_GAME_ID";
 
-	public UnityAdsExample () {
-	}
-
 	void Start () {
-		string _gameId = null;
-		_gameId = androidGameId;
+		string _gameId = androidGameId;
 		// Skip when ads are unsupported or already initialized, so reloading this scene never
 		// initializes the service twice.
 		if (Advertisement.isSupported && !Advertisement.isInitialized) {
