@@ -1,4 +1,4 @@
-// The rules and branches that the jobs rest on and that the job tests do not take.
+// The rules and branches that play rests on and that the play tests do not take.
 using UnityEngine;
 using Xunit;
 

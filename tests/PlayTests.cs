@@ -1,9 +1,9 @@
-// One test for each job of the game, played as the example plays it: clicks, keys and frames.
+// One test for each thing the game does, played as the example plays it: clicks, keys and frames.
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-public class JobTests
+public class PlayTests
 {
 	[Fact]
 	public void Start_types_its_dots_and_loads_the_menu_after_three_seconds()
